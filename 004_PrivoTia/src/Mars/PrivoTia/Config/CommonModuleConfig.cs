@@ -1,0 +1,9 @@
+namespace Mars.PrivoTia.Config
+{
+    /// <summary>
+    /// Module configuration with no settings beyond ModuleConfig.
+    /// </summary>
+    public class CommonModuleConfig : ModuleConfig
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Mars.PrivoTia.Logging
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class LoggingInitializer
+    {
+  
+    }
+}

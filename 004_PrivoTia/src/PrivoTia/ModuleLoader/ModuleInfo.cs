@@ -1,0 +1,9 @@
+namespace PrivoTia.ModuleLoader
+{
+	/// <summary>
+	/// Describes a module.
+	/// </summary>
+	public class ModuleInfo : IModuleInfo
+	{
+	}
+}
