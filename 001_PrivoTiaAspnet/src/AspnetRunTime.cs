@@ -1,5 +1,4 @@
 using System;
-using PrivoTia.Runtime;
 using System.Security.Principal;
 using PrivoTia.Security;
 using System.Web;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using PrivoTia.ObjectBuilder;
-using PrivoTia.ObjectBuilder.Strategies.Policys;
 using PrivoTia.Security;
 
 namespace PrivoTia

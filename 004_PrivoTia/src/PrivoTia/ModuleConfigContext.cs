@@ -86,7 +86,7 @@ using CallingTrack;
             UnityContainer unityContainer = new UnityContainer();
             unityContainer.AddNewExtension<Interception>().Configure<Interception>()
                 .AddPolicy("serviceTracker")
-                .AddCallHandler(new ServiceCallHandler())
+                .AddCallHandler(new ServiceCallHandler(null))
                 .AddMatchingRule(new CallingTrack.BizServicePublicMethodMatchingRole());
 
             // Sets up a transparent proxy for the configured type, so public methods matched by

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using PrivoTia.Config;
-using PrivoTia.Debug;
 using PrivoTia.Hosting;
 using PrivoTia.ServiceLocator;
 using PrivoTia.Security;
@@ -40,7 +39,7 @@ namespace PrivoTia
         }
 
 
-        private void LoadModules(ModuleConfigCollection modules)
+        private void LoadModules(PrivoTia.Config.ModuleConfigCollection modules)
         {
             foreach (ModuleConfig moduleConfig in modules)
             {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using PrivoTia.Security.Claims;
 namespace PrivoTia.Security
 {
     /// <summary>
@@ -10,7 +9,7 @@ namespace PrivoTia.Security
     {
 
         private AuthorizationProviderCollection _Providers;
-        public AuthorizationCenter(AuthorizationConfig config, IdentityMapperCollection mappers)
+        public AuthorizationCenter(Mars.PrivoTia.Security.AuthorizationConfig config, IdentityMapperCollection mappers)
         {
 			List<IAuthorizationProvider> _providers = new List<IAuthorizationProvider>();
 			AuthorizationProviderFactory factory = new AuthorizationProviderFactory();

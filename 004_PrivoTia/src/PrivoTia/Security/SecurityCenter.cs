@@ -3,10 +3,8 @@ using System.Security.Principal;
 using System.Threading;
 using System.Web;
 
-using PrivoTia.Caching;
 using PrivoTia.Config;
 using PrivoTia.ObjectBuilder;
-using PrivoTia.Security.Claims;
 
 namespace PrivoTia.Security
 {

@@ -1,6 +1,5 @@
 namespace PrivoTia.Security{
     using PrivoTia.ObjectBuilder;
-using PrivoTia.Security.Credentials;
   
 	/// <summary>
 	/// The authentication adapter support authentication with Windows identity.

@@ -12,6 +12,10 @@ namespace Mars.PrivoTia.Config {
 			return new ModuleConfig();
 		}
 
+		protected override object GetElementKey(ConfigurationElement element) {
+			return ((ModuleConfig)element).Name;
+		}
+
 		/// <summary>
 		/// Entries named "module" are built here so each can pick its own settings class instead of
 		/// always ModuleConfig.

@@ -1,0 +1,9 @@
+namespace PrivoTia.ModuleLoader
+{
+	/// <summary>
+	/// Marks a module description.
+	/// </summary>
+	public interface IModuleInfo
+	{
+	}
+}
