@@ -1,5 +1,10 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
 using System.Threading;
+using System.Web;
+using Mars.PrivoTia.Security;
 using PrivoTia.Security;
 using Xunit;
 
@@ -7,35 +12,139 @@ namespace PrivoTia.Tests
 {
     public class SecurityTests
     {
-        private const string Mappers = "<identityMapgers><add name='single' type='PrivoTia.Security.SingleIdentityMapper, PrivoTia' /></identityMapgers>"
-            + "<authorization><providers><add name='groups' type='Mars.PrivoTia.Security.WindowsGroupAuthorizationProvider, PrivoTia' /></providers></authorization>";
-
-        private static string Membership(string database)
+        private static string Security(string providers, string adapters, string tokenProviders = "<tokenProviders><add name='cache' type='PrivoTia.Security.CacheTokenProvider, PrivoTia' /></tokenProviders>")
         {
-            return "<connectionStrings><add name='membership' connectionString='Data Source=" + database + "' /></connectionStrings>"
-                + "<system.web><membership defaultProvider='sqlite'><providers><clear />"
-                + "<add name='sqlite' type='System.Web.Security.SqliteMembershipProvider, System.Web, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a' connectionStringName='membership' applicationName='HelloPrivoTia' passwordFormat='Clear' />"
-                + "</providers></membership></system.web>";
+            return "<security><authentication><providers>" + providers + "</providers>" + tokenProviders + "<adapters>" + adapters + "</adapters></authentication>"
+                + "<identityMapgers><add name='single' type='PrivoTia.Security.SingleIdentityMapper, PrivoTia' /></identityMapgers>"
+                + "<authorization><providers><add name='groups' type='Mars.PrivoTia.Security.WindowsGroupAuthorizationProvider, PrivoTia' /></providers></authorization></security>";
         }
 
-        private const string UsernameSecurity = "<security><authentication>"
-            + "<extensions><add name='membership' type='PrivoTia.Security.MembershipProvidersAuthenticationExtension, PrivoTia' /></extensions>"
-            + "<providers><add name='username' type='PrivoTia.Security.MembershipAuthenticationProvider, PrivoTia' membershipProvider='sqlite' mapper='single' /></providers>"
-            + "<tokenProviders><add name='cache' type='PrivoTia.Security.CacheTokenProvider, PrivoTia' /></tokenProviders>"
-            + "</authentication>" + Mappers + "</security>";
+        private static string WindowsProvider(string group, string mapper = "single")
+        {
+            return "<add name='windows' type='PrivoTia.Security.WindowsAuthenticationProvider, PrivoTia' group='" + group + "' mapper='" + mapper + "' />";
+        }
+
+        private const string WindowsAdapterEntry = "<add name='windows' type='PrivoTia.Security.WindowsAuthenticationAdapter, PrivoTia' />";
+        private const string TokenAdapterEntry = "<add name='token' type='PrivoTia.Tests.TokenAdapter, PrivoTia.Tests' />";
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void WindowsUserIsCurrentOnlyInAListedGroup(bool inGroup)
+        {
+            string group = inGroup ? Sandbox.Shell("id -gn") : "no-such-group";
+            string result = Sandbox.Run(Security(WindowsProvider(" ," + group), WindowsAdapterEntry), () =>
+            {
+                Runtime runtime = new Runtime();
+                runtime.Start();
+                runtime.InitializeSecurityContext();
+                return SecurityContext.Current.Identity.Name + "|" + SecurityContext.Current.Identity.IsAuthenticated;
+            });
+            Assert.Equal(inGroup ? Environment.UserName + "|True" : "|False", result);
+        }
+
+        [Theory]
+        [InlineData("", "^[0-9A-F]{64}$")]
+        [InlineData(" providerName='named'", "^named-")]
+        public void IssuedTokensResolveToTheirIdentity(string providerName, string tokenPattern)
+        {
+            string tokenProviders = "<tokenProviders" + providerName + "><add name='cache' type='PrivoTia.Security.CacheTokenProvider, PrivoTia' />"
+                + "<add name='named' type='PrivoTia.Tests.NamedTokenProvider, PrivoTia.Tests' /></tokenProviders>";
+            string result = Sandbox.Run(Security(WindowsProvider(""), TokenAdapterEntry, tokenProviders), () =>
+            {
+                Runtime runtime = new Runtime();
+                runtime.Start();
+                string token = Runtime.SecurityCenter.Authenticate(new WindowsCredential(WindowsIdentity.GetCurrent())).Token;
+                Runtime.SecurityCenter.Logoff();
+                TokenAdapter.Token = token;
+                runtime.InitializeSecurityContext();
+                string known = SecurityContext.Current.Identity.Name;
+                Runtime.SecurityCenter.Logoff();
+                TokenAdapter.Token = "unknown";
+                runtime.InitializeSecurityContext();
+                return string.Join("|", token, known, SecurityContext.Current.Identity.Name);
+            });
+            string[] parts = result.Split('|');
+            Assert.Matches(tokenPattern, parts[0]);
+            Assert.Equal(new[] { Environment.UserName, "" }, new[] { parts[1], parts[2] });
+        }
 
         [Fact]
-        public void UsernameAndPasswordSignInThroughMembership()
+        public void LogoffLeavesThreadAndContextAnonymous()
         {
-            string result = Sandbox.Run(UsernameSecurity, () =>
+            string result = Sandbox.Run(Security(WindowsProvider(""), WindowsAdapterEntry), () =>
             {
                 new Runtime().Start();
-                AuthenticateToken wrong = Runtime.SecurityCenter.Authenticate(new UsernamePasswordCredential("alice", "wrong"));
-                string before = SecurityContext.Current.Identity.Name;
-                AuthenticateToken token = Runtime.SecurityCenter.Authenticate(new UsernamePasswordCredential("alice", "alice-pass1"));
-                return string.Join("|", wrong == null, before, token.Identity.Name, token.Token.Length, Thread.CurrentPrincipal.Identity.Name, SecurityContext.Current.Identity.Name, SecurityContext.Current.Identity.IsAuthenticated);
-            }, Membership(Sandbox.CreateMembershipDatabase()));
-            Assert.Equal("True||alice|64|alice|alice|True", result);
+                AuthenticateToken token = Runtime.SecurityCenter.Authenticate(new WindowsCredential(WindowsIdentity.GetCurrent()));
+                string signedIn = Thread.CurrentPrincipal.Identity.Name + "," + SecurityContext.Current.Identity.Name;
+                Runtime.SecurityCenter.Logoff();
+                return string.Join("|", token.Identity.Name, signedIn, Thread.CurrentPrincipal.Identity.IsAuthenticated, SecurityContext.Current.Identity.Name);
+            });
+            Assert.Equal(Environment.UserName + "|" + Environment.UserName + "," + Environment.UserName + "|False|", result);
+        }
+
+        [Fact]
+        public void EachRequestKeepsItsOwnSecurityContext()
+        {
+            HttpContext first = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
+            HttpContext second = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
+            try
+            {
+                HttpContext.Current = first;
+                SecurityContext.Current = new SecurityContext(new PrivoTiaPrincipal(new PrivoTiaIdentity("1", "alice", "test", true)), null);
+                HttpContext.Current = second;
+                Assert.Equal("", SecurityContext.Current.Identity.Name);
+                HttpContext.Current = first;
+                Assert.Equal("alice", SecurityContext.Current.Identity.Name);
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+            Assert.NotNull(SecurityContext.Current);
+        }
+
+        [Fact]
+        public void ProvidersAreChosenByCredentialTypeThenTag()
+        {
+            IAuthenticationProvider web = new MembershipAuthenticationProvider(null, "web");
+            IAuthenticationProvider intranet = new MembershipAuthenticationProvider(null, "Intranet");
+            IAuthenticationProvider windows = new WindowsAuthenticationProvider(new string[0]);
+            Mars.PrivoTia.AuthenticationProviderCollection providers = new Mars.PrivoTia.AuthenticationProviderCollection(new[] { web, intranet, windows });
+            string username = new UsernamePasswordCredential("u", "p").Type;
+
+            Assert.Same(intranet, providers.GetAuthenticationProvider(username, "intranet"));
+            Assert.Same(web, providers.GetAuthenticationProvider(username, "other"));
+            Assert.Same(windows, providers.GetAuthenticationProvider(new WindowsCredential(null).Type, null));
+            Assert.Null(providers.GetAuthenticationProvider(new TestTokenCredential("t").Type, null));
+        }
+
+        [Fact]
+        public void AuthenticationRulesAreKept()
+        {
+            Assert.StartsWith("PrivoTiaException: Cannot find IdentityMapper", Sandbox.Run(Security(WindowsProvider("", "nope"), WindowsAdapterEntry), () =>
+            {
+                new Runtime().Start();
+                return "started";
+            }));
+            Assert.StartsWith("PrivoTiaException: Can not find AuthenticationProvider", Sandbox.Run(Security(WindowsProvider(""), WindowsAdapterEntry), () =>
+            {
+                new Runtime().Start();
+                Runtime.SecurityCenter.Authenticate(new UsernamePasswordCredential("alice", "alice-pass1"));
+                return "authenticated";
+            }));
+            // The first adapter with a credential decides, even when its token is unknown.
+            Assert.Equal("|" + Environment.UserName + "|0", Sandbox.Run(Security(WindowsProvider(""), TokenAdapterEntry + WindowsAdapterEntry), () =>
+            {
+                Runtime runtime = new Runtime();
+                runtime.Start();
+                TokenAdapter.Token = "unknown";
+                runtime.InitializeSecurityContext();
+                string withToken = SecurityContext.Current.Identity.Name;
+                TokenAdapter.Token = null;
+                runtime.InitializeSecurityContext();
+                return withToken + "|" + SecurityContext.Current.Identity.Name + "|" + SecurityContext.Current.ClaimSet.Count();
+            }));
         }
     }
 }
