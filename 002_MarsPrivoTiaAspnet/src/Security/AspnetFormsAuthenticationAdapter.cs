@@ -60,6 +60,8 @@ namespace Mars.PrivoTia.Aspnet.Security
         /// </summary>
         private static FormsAuthenticationTicket CreateTicket(string userName, string token)
         {
+            // Mono's Timeout reads zero until the forms configuration has been loaded.
+            FormsAuthentication.Initialize();
             DateTime issued = DateTime.Now;
             return new FormsAuthenticationTicket(
                0,
