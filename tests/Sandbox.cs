@@ -2,6 +2,9 @@ using System;
 using System.Diagnostics;
 using System.IO;
 
+// AppDomains are created and unloaded by many tests; Mono is only stable doing that one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace PrivoTia.Tests
 {
     /// <summary>

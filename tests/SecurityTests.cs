@@ -86,22 +86,18 @@ namespace PrivoTia.Tests
         [Fact]
         public void EachRequestKeepsItsOwnSecurityContext()
         {
-            HttpContext first = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
-            HttpContext second = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
-            try
+            Assert.Equal("|alice|", Sandbox.Run("", () =>
             {
+                HttpContext first = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
                 HttpContext.Current = first;
                 SecurityContext.Current = new SecurityContext(new PrivoTiaPrincipal(new PrivoTiaIdentity("1", "alice", "test", true)), null);
-                HttpContext.Current = second;
-                Assert.Equal("", SecurityContext.Current.Identity.Name);
+                HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
+                string second = SecurityContext.Current.Identity.Name;
                 HttpContext.Current = first;
-                Assert.Equal("alice", SecurityContext.Current.Identity.Name);
-            }
-            finally
-            {
+                string again = SecurityContext.Current.Identity.Name;
                 HttpContext.Current = null;
-            }
-            Assert.NotNull(SecurityContext.Current);
+                return string.Join("|", second, again, SecurityContext.Current.Identity.Name);
+            }));
         }
 
         [Fact]

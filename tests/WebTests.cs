@@ -46,30 +46,23 @@ namespace PrivoTia.Tests
             }
         }
 
-        [Theory]
-        [InlineData("")]
-        [InlineData("root")]
-        public void WindowsIntegratedAdapterReadsLogonUser(string logonUser)
+        [Fact]
+        public void WindowsIntegratedAdapterReadsLogonUser()
+        {
+            Assert.Equal("none|" + Environment.UserName, Sandbox.Run("", () => CredentialOf("") + "|" + CredentialOf(Environment.UserName)));
+        }
+
+        private static string CredentialOf(string logonUser)
         {
             HttpContext.Current = new HttpContext(new LogonUserRequest(logonUser));
-            try
-            {
-                WindowsCredential credential = (WindowsCredential)new AspnetWindowsIntegratedAuthenticationAdapter().GetCredential();
-                Assert.Equal(logonUser, credential == null ? "" : credential.Name);
-            }
-            finally
-            {
-                HttpContext.Current = null;
-            }
+            WindowsCredential credential = (WindowsCredential)new AspnetWindowsIntegratedAuthenticationAdapter().GetCredential();
+            return credential == null ? "none" : credential.Name;
         }
 
         [Fact]
         public void FormsCookieRules()
         {
-            string application = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Sandbox.Shell(string.Format("mkdir '{0}' && ln -s '{1}' '{0}/bin'", application, AppDomain.CurrentDomain.BaseDirectory));
-            Hosted hosted = (Hosted)ApplicationHost.CreateApplicationHost(typeof(Hosted), "/", application);
-            Assert.Equal("token||none||none||token|renewed", hosted.Run(() =>
+            Assert.Equal("token||none||none||token|renewed", Sandbox.Run("", () => Hosted.Create().Run(() =>
             {
                 DateTime now = DateTime.Now;
                 string fresh = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(0, "alice", now, now.AddMinutes(30), true, "token"));
@@ -77,7 +70,7 @@ namespace PrivoTia.Tests
                 string expired = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(0, "alice", now.AddMinutes(-60), now.AddMinutes(-30), true, "token"));
                 string old = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(0, "alice", now.AddMinutes(-20), now.AddMinutes(10), true, "token"));
                 return string.Join("|", ReadCookie(fresh), ReadCookie(tampered), ReadCookie(expired), ReadCookie(old));
-            }));
+            })));
         }
 
         /// <summary>
@@ -95,8 +88,19 @@ namespace PrivoTia.Tests
             return (credential == null ? "none" : credential.Token) + "|" + (renewed ? "renewed" : "");
         }
 
+        /// <summary>
+        /// Runs a body in an ASP.NET application domain, where forms authentication reads its
+        /// configuration.
+        /// </summary>
         public class Hosted : MarshalByRefObject
         {
+            public static Hosted Create()
+            {
+                string application = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                Sandbox.Shell(string.Format("mkdir '{0}' && ln -s '{1}' '{0}/bin'", application, AppDomain.CurrentDomain.BaseDirectory));
+                return (Hosted)ApplicationHost.CreateApplicationHost(typeof(Hosted), "/", application);
+            }
+
             public string Run(Func<string> body)
             {
                 return body();
