@@ -40,9 +40,10 @@ namespace PrivoTia.Tests
                 string top = service.Top();
                 string afterCall = Record(() => Calls.Peek());
                 string thrown = Record(service.Fail);
-                return string.Join("|", top, afterCall, thrown, Record(() => Calls.Peek()));
+                string throughClass = ((TrackedService)Runtime.GetService("M$S")).Top();
+                return string.Join("|", top, afterCall, thrown, Record(() => Calls.Peek()), throughClass);
             });
-            Assert.Equal("M$S.Top|TargetInvocationException|InvalidOperationException|TargetInvocationException", result);
+            Assert.Equal("M$S.Top|TargetInvocationException|InvalidOperationException|TargetInvocationException|M$S.Top", result);
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading;
-using Mars.PrivoTia.ObjectBuilder;
 
 namespace Mars.PrivoTia.Security
 {
