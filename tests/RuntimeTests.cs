@@ -59,7 +59,7 @@ namespace PrivoTia.Tests
                 runtime.Stop();
                 return string.Join(",", Calls.Events);
             });
-            Assert.Equal("init CommonModuleConfig,module started,host started,host started,module stopped,host stopped,host stopped", result);
+            Assert.Equal("init CommonModuleConfig,module started,host started,host started,host stopped,host stopped,module stopped", result);
         }
 
         [Theory]

@@ -141,6 +141,15 @@ namespace PrivoTia.Tests
                 runtime.InitializeSecurityContext();
                 return withToken + "|" + SecurityContext.Current.Identity.Name + "|" + SecurityContext.Current.ClaimSet.Count();
             }));
+            // Without a token provider a token credential resolves to no one.
+            Assert.Equal("False", Sandbox.Run(Security(WindowsProvider(""), TokenAdapterEntry, ""), () =>
+            {
+                Runtime runtime = new Runtime();
+                runtime.Start();
+                TokenAdapter.Token = "";
+                runtime.InitializeSecurityContext();
+                return SecurityContext.Current.Identity.IsAuthenticated.ToString();
+            }));
         }
     }
 }

@@ -62,14 +62,14 @@ namespace PrivoTia.Tests
         [Fact]
         public void FormsCookieRules()
         {
-            Assert.Equal("token||none||none||token|renewed", Sandbox.Run("", () => Hosted.Create().Run(() =>
+            Assert.Equal("token||none||none||token|renewed|none||none|", Sandbox.Run("", () => Hosted.Create().Run(() =>
             {
                 DateTime now = DateTime.Now;
                 string fresh = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(0, "alice", now, now.AddMinutes(30), true, "token"));
                 string tampered = fresh.Substring(0, fresh.Length - 8) + "00000000";
                 string expired = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(0, "alice", now.AddMinutes(-60), now.AddMinutes(-30), true, "token"));
                 string old = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(0, "alice", now.AddMinutes(-20), now.AddMinutes(10), true, "token"));
-                return string.Join("|", ReadCookie(fresh), ReadCookie(tampered), ReadCookie(expired), ReadCookie(old));
+                return string.Join("|", ReadCookie(fresh), ReadCookie(tampered), ReadCookie(expired), ReadCookie(old), ReadCookie(""), ReadCookie("not-a-ticket"));
             })));
         }
 

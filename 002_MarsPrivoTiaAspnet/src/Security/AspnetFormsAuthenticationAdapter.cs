@@ -28,10 +28,20 @@ namespace Mars.PrivoTia.Aspnet.Security
                 return null;
             }
 
-            FormsAuthenticationTicket ticket = FormsAuthentication.Decrypt(cookie.Value);
+            FormsAuthenticationTicket ticket = null;
+            try
+            {
+                ticket = FormsAuthentication.Decrypt(cookie.Value);
+            }
+            catch (ArgumentException)
+            {
+            }
+            catch (FormatException)
+            {
+            }
 
-            // A cookie that fails to decrypt or has expired is treated as no sign-in, not as an
-            // error.
+            // A cookie that is empty, malformed, fails to decrypt or has expired is treated as no
+            // sign-in, not as an error.
             if (ticket == null || ticket.Expired)
             {
                 return null;

@@ -29,6 +29,13 @@ namespace Mars.PrivoTia.Aspnet.Security
                 return null;
             }
 
+            // LOGON_USER reads DOMAIN\user, while the constructor takes a user principal name.
+            int slash = userName.IndexOf('\\');
+            if (slash >= 0)
+            {
+                userName = userName.Substring(slash + 1) + "@" + userName.Substring(0, slash);
+            }
+
             WindowsIdentity id = new WindowsIdentity(userName);
             WindowsCredential cred = new WindowsCredential(id);
             return cred;

@@ -149,18 +149,18 @@ namespace PrivoTia
         /// </summary>
         internal void Stop()
         {
-            // Modules stop before hosts, in the same order they started, not in reverse.
-            foreach (Module module in _Modules.Values)
-            {
-                module.DoStop();
-            }
-            _Logger.Info("Modules stopped");
-
+            // Hosts stop before modules, so no call reaches a stopped module.
             foreach (FacadeHost h in _Hosts)
             {
                 h.Stop();
             }
             _Logger.Info("Hosts stoped");
+
+            foreach (Module module in _Modules.Values)
+            {
+                module.DoStop();
+            }
+            _Logger.Info("Modules stopped");
         }
 
 

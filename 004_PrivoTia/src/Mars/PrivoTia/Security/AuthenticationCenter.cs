@@ -255,7 +255,7 @@ namespace Mars.PrivoTia.Security
                     if (credential is TokenCredential)
                     {
                         TokenCredential tokenCredential = credential as TokenCredential;
-                        PrivoTiaIdentity identity = _TokenProvider.GetIdentitybyToken(tokenCredential.Token);
+                        PrivoTiaIdentity identity = _TokenProvider == null ? null : _TokenProvider.GetIdentitybyToken(tokenCredential.Token);
                         if (identity != null)
                         {
                             RaiseUserAuthenticated(identity);
