@@ -58,7 +58,7 @@ namespace PrivoTia.Tests
         public static string CreateMembershipDatabase()
         {
             string database = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
-            string script = Path.Combine(RepositoryRoot, "009_HelloPrivoTiaWeb", "App_Data", "membership.sql");
+            string script = Path.Combine(RepositoryRoot, "HelloPrivoTia.Web", "App_Data", "membership.sql");
             using (Process sqlite = Process.Start(new ProcessStartInfo("sqlite3", string.Format("\"{0}\" \".read '{1}'\"", database, script)) { UseShellExecute = false }))
             {
                 sqlite.WaitForExit();

@@ -22,7 +22,7 @@ namespace PrivoTia.Tests
 
         public WebSite(string httpModuleType = "PrivoTia.Aspnet.AspnetRuntime, PrivoTia.Aspnet")
         {
-            string source = Path.Combine(Sandbox.RepositoryRoot, "009_HelloPrivoTiaWeb");
+            string source = Path.Combine(Sandbox.RepositoryRoot, "HelloPrivoTia.Web");
             string site = Path.Combine(_Folder, "site");
             Directory.CreateDirectory(Path.Combine(site, "App_Data"));
             Directory.CreateDirectory(Path.Combine(site, "bin"));
