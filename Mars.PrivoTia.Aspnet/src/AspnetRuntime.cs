@@ -30,7 +30,6 @@ namespace Mars.PrivoTia.Aspnet
             _Application.PostAuthenticateRequest += new EventHandler(_Application_PostAuthenticateRequest);
 
             base.Start();
-            return;
         }
 
         void _Application_PostAuthenticateRequest(object sender, EventArgs e)

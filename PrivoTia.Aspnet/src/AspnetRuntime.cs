@@ -1,5 +1,4 @@
 using System;
-using System.Security.Principal;
 using PrivoTia.Security;
 using System.Web;
 
@@ -38,7 +37,7 @@ namespace PrivoTia.Aspnet
             base.InitializeSecurityContext();
 
             // Replaces whatever user earlier authentication modules set for this request.
-            HttpContext.Current.User = (IPrincipal) SecurityContext.Current.Principal;
+            HttpContext.Current.User = SecurityContext.Current.Principal;
         }
 
         private void Application_BeginRequest(object sender, EventArgs e)

@@ -38,7 +38,7 @@ namespace Mars.PrivoTia.Aspnet.Security
         {
             get
             {
-                return (_Ticket.UserData);
+                return _Ticket.UserData;
             }
         }
     }

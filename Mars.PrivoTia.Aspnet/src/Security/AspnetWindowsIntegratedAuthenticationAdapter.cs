@@ -36,9 +36,7 @@ namespace Mars.PrivoTia.Aspnet.Security
                 userName = userName.Substring(slash + 1) + "@" + userName.Substring(0, slash);
             }
 
-            WindowsIdentity id = new WindowsIdentity(userName);
-            WindowsCredential cred = new WindowsCredential(id);
-            return cred;
+            return new WindowsCredential(new WindowsIdentity(userName));
         }
     }
 }

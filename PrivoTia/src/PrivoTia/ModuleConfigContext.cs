@@ -103,8 +103,7 @@ using CallingTrack;
 
             // The caller gets the proxy. Registering the unwrapped instance instead would bypass
             // call tracking.
-            BizService proxyService = (BizService)unityContainer.BuildUp(serviceConfig.Type, service);
-            return proxyService;
+            return (BizService)unityContainer.BuildUp(serviceConfig.Type, service);
           
         }
 

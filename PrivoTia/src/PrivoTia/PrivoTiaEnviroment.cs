@@ -172,8 +172,7 @@ namespace PrivoTia
         private string _ExecutePath;
         private void InitExecutePath()
         {
-            string execPath = AppDomain.CurrentDomain.BaseDirectory;
-            _ExecutePath = execPath;
+            _ExecutePath = AppDomain.CurrentDomain.BaseDirectory;
         }
 
 

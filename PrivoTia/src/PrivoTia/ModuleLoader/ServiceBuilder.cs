@@ -68,8 +68,7 @@ namespace PrivoTia.ModuleLoader
 			}
 			// The cast throws InvalidCastException if the configured type does not derive from
 			// BizService.
-			BizService s = (BizService)cti.Invoke(parameterList.ToArray());
-			return s;
+			return (BizService)cti.Invoke(parameterList.ToArray());
 		}
 	}
 }

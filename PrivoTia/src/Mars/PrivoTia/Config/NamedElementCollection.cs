@@ -68,8 +68,7 @@ namespace Mars.PrivoTia.Config
         /// </summary>
         protected override object GetElementKey(ConfigurationElement element)
         {
-            T ele = (T)element;
-            return ele.Name;
+            return ((T)element).Name;
         }
     }
 }

@@ -27,7 +27,7 @@ namespace Mars.PrivoTia.Security
                             // Throws when the "type" value cannot be loaded.
                             throw new ConfigurationErrorsException();
                         }
-                        object[] atts=pType.GetCustomAttributes(typeof(AssembleConfigAttribute),false);
+                        pType.GetCustomAttributes(typeof(AssembleConfigAttribute),false);
 					    break;
 				    }
 			    }

@@ -106,8 +106,7 @@ namespace Mars.PrivoTia.Security
         /// </summary>
         private IAuthenticationProvider GetProviderForCredential(Credential credential)
         {
-            IAuthenticationProvider ret = _AuthenticationProviders.GetAuthenticationProvider(credential.Type, credential.Tag);
-            return ret;
+            return _AuthenticationProviders.GetAuthenticationProvider(credential.Type, credential.Tag);
         }
 
         /// <summary>
@@ -184,8 +183,6 @@ namespace Mars.PrivoTia.Security
                 throw new PrivoTiaException(string.Format("Can not find AuthenticationProvider for Credential type :{0}", credential.Type));
             }
             UserIdentity identity = provider.Authenticate(credential);
-
-            IIdentityMapper mapper = this.GetIdentityMapper(provider);
 
             UserIdentity globalIdentity = GetGlobalIdentity(identity, provider);
             if (globalIdentity == null)
