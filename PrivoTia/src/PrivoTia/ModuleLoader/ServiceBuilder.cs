@@ -33,42 +33,42 @@ namespace PrivoTia.ModuleLoader
 			// isolated while parent services stay resolvable.
 			ServiceLocator.IServiceContainer childContainer = this._Container.CreateChildContainer();
             ServiceComponentFactory factory = new ServiceComponentFactory();
-			foreach (ServiceComponentConfig ccfg in config.ComponentsConfig)
+			foreach (ServiceComponentConfig componentConfig in config.ComponentsConfig)
 			{
-				object o = factory.BuildComponent(ccfg);
-				childContainer.RegisterService(ccfg.InterfaceType, o);
+				object component = factory.BuildComponent(componentConfig);
+				childContainer.RegisterService(componentConfig.InterfaceType, component);
 			}
 			//建構子注入
-			ConstructorInfo[] ctriArray = config.Type.GetConstructors();
-            if (ctriArray.Length == 0)
+			ConstructorInfo[] constructors = config.Type.GetConstructors();
+            if (constructors.Length == 0)
                 throw new PrivoTiaException(string.Format("Service {0} has no public contructor, cannot complete build process", config.Type));
 
 			// The constructor with the most parameters wins; on a tie the earlier one in
 			// reflection order is kept.
-			ConstructorInfo cti = ctriArray[0];
+			ConstructorInfo constructor = constructors[0];
 			//Find longest ctor to inject
-			if (ctriArray.Length >= 1)
+			if (constructors.Length >= 1)
 			{
-				foreach (ConstructorInfo ci in ctriArray)
+				foreach (ConstructorInfo ci in constructors)
 				{
-					if (ci.GetParameters().Length > cti.GetParameters().Length)
-						cti = ci;
+					if (ci.GetParameters().Length > constructor.GetParameters().Length)
+						constructor = ci;
 				}
 			}
 
 			List<object> parameterList = new List<object>();
-			foreach (ParameterInfo pi in cti.GetParameters())
+			foreach (ParameterInfo pi in constructor.GetParameters())
 			{
 				// Every parameter must resolve; a null result aborts the build instead of passing
 				// null into the constructor.
-				object par = childContainer.GetService(pi.ParameterType);
-				if (par == null)
+				object parameter = childContainer.GetService(pi.ParameterType);
+				if (parameter == null)
 					throw new PrivoTiaException(string.Format("Cannot find dependent service {0} for service {1}", pi.ParameterType, config.Type));
-				parameterList.Add(par);
+				parameterList.Add(parameter);
 			}
 			// The cast throws InvalidCastException if the configured type does not derive from
 			// BizService.
-			return (BizService)cti.Invoke(parameterList.ToArray());
+			return (BizService)constructor.Invoke(parameterList.ToArray());
 		}
 	}
 }

@@ -11,14 +11,14 @@ namespace PrivoTia.Security
         private AuthorizationProviderCollection _Providers;
         public AuthorizationCenter(Mars.PrivoTia.Security.AuthorizationConfig config, IdentityMapperCollection mappers)
         {
-			List<IAuthorizationProvider> _providers = new List<IAuthorizationProvider>();
+			List<IAuthorizationProvider> providers = new List<IAuthorizationProvider>();
 			AuthorizationProviderFactory factory = new AuthorizationProviderFactory();
 			foreach (AuthorizationProviderConfig pConfig in config.Providers)
 			{
 				// Providers are built with a null builder context.
-				_providers.Add(factory.Create(null,pConfig));
+				providers.Add(factory.Create(null,pConfig));
 			}
-            _Providers = new AuthorizationProviderCollection(_providers);
+            _Providers = new AuthorizationProviderCollection(providers);
         }
 
 

@@ -19,16 +19,16 @@ namespace PrivoTia.Security
         /// </summary>
         internal void Config(SecurityConfig config)
         {
-			List<IIdentityMapper> _Mappers = new List<IIdentityMapper>();
+			List<IIdentityMapper> mappers = new List<IIdentityMapper>();
 			IdentityMapperFactory assembleFactory = new IdentityMapperFactory();
 			foreach (IdentityMapperConfig mConfig in config.IdentityMappers)
 			{
 				IIdentityMapper mapper= assembleFactory.Create(null,mConfig);
 				// The name comes from configuration, overwriting whatever the assembler set.
 				mapper.Name = mConfig.Name;
-				_Mappers.Add(mapper);
+				mappers.Add(mapper);
 			}
-            _IdentityMappers = new IdentityMapperCollection(_Mappers);
+            _IdentityMappers = new IdentityMapperCollection(mappers);
 			
             _AuthenticationCenter = new AuthenticationCenter(
                 config.AuthenticationConfig,

@@ -30,32 +30,32 @@ namespace PrivoTia.Security
         /// </summary>
         protected override Type RetrieveConfigurationElementType(XmlReader reader)
         {
-            Type t = null;
             Type configType = null;
+            Type configElementType = null;
             if (reader.AttributeCount > 0)
             {
                 for (bool hasAttribute = reader.MoveToFirstAttribute(); hasAttribute; hasAttribute = reader.MoveToNextAttribute())
                 {
                     if ("type".Equals(reader.Name))
                     {
-                        t = Type.GetType(reader.Value);
-                        if (t == null)
+                        configType = Type.GetType(reader.Value);
+                        if (configType == null)
                             throw new ConfigurationErrorsException();
-                        t.GetCustomAttributes(typeof(AssembleConfigAttribute), false);
+                        configType.GetCustomAttributes(typeof(AssembleConfigAttribute), false);
                         break;
                     }
                 }
-                if (t == null)
+                if (configType == null)
                     throw new ConfigurationErrorsException();
 
                 // Null when the type lacks AssembleConfigAttribute.
-                configType = GetConfigType(t);
+                configElementType = GetConfigType(configType);
                 // The reader must be moved back to the element so the base class can go on reading
                 // it.
                 reader.MoveToElement();
             }
 
-            return configType;
+            return configElementType;
         }
 
         private Type GetConfigType( Type actualType)

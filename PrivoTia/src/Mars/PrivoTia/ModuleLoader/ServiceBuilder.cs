@@ -31,27 +31,27 @@ namespace Mars.PrivoTia.ModuleLoader
                 var service = componentFactory.BuildComponent(componentConfig);
                 childContainer.RegisterService(componentConfig.InterfaceType, service);
             }
-            ConstructorInfo[] infoes = config.Type.GetConstructors();
-            if (infoes.Length == 0)
+            ConstructorInfo[] constructors = config.Type.GetConstructors();
+            if (constructors.Length == 0)
             {
                 throw new PrivoTiaException(string.Format("Service {0} has no public contructor, cannot complete build process",config.Type));
             }
             // The constructor with the most parameters is used; when several share that count, the
             // first one GetConstructors returned wins.
-            ConstructorInfo info = infoes[0];
-            if (infoes.Length >= 1)
+            ConstructorInfo constructor = constructors[0];
+            if (constructors.Length >= 1)
             {
-                foreach (ConstructorInfo ci in infoes)
+                foreach (ConstructorInfo ci in constructors)
                 {
-                    if (ci.GetParameters().Length > info.GetParameters().Length)
+                    if (ci.GetParameters().Length > constructor.GetParameters().Length)
                     {
-                        info = ci;
+                        constructor = ci;
                     }
                 }
             }
 
             List<object> parameters = new List<object>();
-            foreach (ParameterInfo pInfo in info.GetParameters())
+            foreach (ParameterInfo pInfo in constructor.GetParameters())
             {
                 // Every parameter must resolve; a null from the container throws instead of
                 // passing null to the constructor.
@@ -64,7 +64,7 @@ namespace Mars.PrivoTia.ModuleLoader
             }
             
             // The cast throws InvalidCastException if the configured type is not a BizService.
-            return (BizService)info.Invoke(parameters.ToArray());
+            return (BizService)constructor.Invoke(parameters.ToArray());
 
         }
 

@@ -14,34 +14,34 @@ namespace Mars.PrivoTia.Security
     {
         protected override Type RetrieveConfigurationElementType(XmlReader reader)
         {
-            Type pType = null;
-		    Type cType = null;
+            Type configType = null;
+		    Type configElementType = null;
 		    // An element with no attributes yields null.
 		    if (reader.AttributeCount > 0) 
             {
 			    for (bool found = reader.MoveToFirstAttribute(); found; found=reader.MoveToNextAttribute()) {
 				    if ("type".Equals(reader.Name)) {
-					    pType = Type.GetType(reader.Value);
-                        if(pType==null)
+					    configType = Type.GetType(reader.Value);
+                        if(configType==null)
                         {
                             // Throws when the "type" value cannot be loaded.
                             throw new ConfigurationErrorsException();
                         }
-                        pType.GetCustomAttributes(typeof(AssembleConfigAttribute),false);
+                        configType.GetCustomAttributes(typeof(AssembleConfigAttribute),false);
 					    break;
 				    }
 			    }
                 // Throws when the attributes hold no "type" attribute.
-                if (pType == null)
+                if (configType == null)
                 {
                     throw new ConfigurationErrorsException();
                 }
-			    cType=GetConfigType(pType);
+			    configElementType=GetConfigType(configType);
 			    // Moves the reader back to the element so the base class can read it after this
 			    // call.
 			    reader.MoveToElement();
 		    }
-		    return cType;
+		    return configElementType;
         }
 
         /// <summary>

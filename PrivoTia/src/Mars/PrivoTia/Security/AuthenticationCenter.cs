@@ -16,7 +16,7 @@ namespace Mars.PrivoTia.Security
     {
         private AuthenticationProviderFactory _Factory = new AuthenticationProviderFactory();
         /// <summary>
-        /// Providers topselves all available authentication server
+        /// All available authentication providers
         /// </summary>
         private AuthenticationProviderCollection _AuthenticationProviders;
         /// <summary>
